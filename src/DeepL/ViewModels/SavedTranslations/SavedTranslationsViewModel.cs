@@ -1,6 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Reactive.Concurrency;
 using System.Reactive.Disposables;
 using System.Reactive.Linq;
 using System.Threading;
@@ -310,12 +311,14 @@ namespace DeepL.ViewModels.SavedTranslations
         {
             loadingCancelToken?.Cancel();
             loadingCancelToken = new CancellationTokenSource();
+            var cancelToken = loadingCancelToken.Token;
             try
             {
                 IsLoading = true;
                 // The token only stops the task before it starts. A Load call already running is
-                // not interrupted, but then the await throws and the list is cleared.
-                await Task.Run(() => savedTranslationsHandling.Load(), loadingCancelToken.Token);
+                // not interrupted, but then the check after it throws and the list is cleared.
+                await Task.Run(() => savedTranslationsHandling.Load(), cancelToken);
+                cancelToken.ThrowIfCancellationRequested();
                 // The list is not cleared first. Items already present are moved to the top by
                 // AddSavedTranslation rather than added a second time.
                 foreach (var savedTranslation in savedTranslationsHandling.SavedTranslations)

@@ -1,0 +1,9 @@
+using System;
+
+namespace DeepL.Models.Account
+{
+    public interface ILoginFacade
+    {
+        IObservable<UserChange> ObserveUserChanges { get; }
+    }
+}

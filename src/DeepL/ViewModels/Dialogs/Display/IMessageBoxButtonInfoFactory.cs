@@ -1,0 +1,8 @@
+namespace DeepL.ViewModels.Dialogs.Display
+{
+    public interface IMessageBoxButtonInfoFactory
+    {
+        MessageBoxButtonInfo CreateOk();
+        MessageBoxButtonInfo CreateCancel();
+    }
+}

@@ -1,0 +1,7 @@
+namespace DeepL.ViewModels.SavedTranslations.Display
+{
+    public interface IDisplaySavedTranslations
+    {
+        void Display(SavedTranslationsDisplayMode mode);
+    }
+}

@@ -1,0 +1,9 @@
+namespace DeepL.ViewModels.SavedTranslations.Display
+{
+    public enum SavedTranslationsDisplayMode
+    {
+        Hidden,
+        Detached,
+        Attached
+    }
+}
