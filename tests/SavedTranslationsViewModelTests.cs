@@ -163,6 +163,31 @@ namespace DeepL.Tests.ViewModels.SavedTranslations
         }
 
         [Fact]
+        public void AnOlderLoadFinishingLastKeepsTheNewerLoginsList()
+        {
+            var release = new ManualResetEventSlim();
+            var calls = 0;
+            handling.SavedTranslations.Returns(new[] { First });
+            handling.When(h => h.Load()).Do(_ =>
+            {
+                if (Interlocked.Increment(ref calls) == 1)
+                {
+                    release.Wait();
+                }
+            });
+            var viewModel = Create();
+            userChanges.OnNext(new UserChange(true));
+            Assert.True(SpinWait.SpinUntil(() => calls == 1, 5000));
+            userChanges.OnNext(new UserChange(true));
+            Assert.True(SpinWait.SpinUntil(() => viewModel.HasSavedTranslations, 5000));
+
+            release.Set();
+
+            Assert.False(SpinWait.SpinUntil(() => !viewModel.HasSavedTranslations, 1000));
+            Assert.Equal(new[] { First }, Items(viewModel));
+        }
+
+        [Fact]
         public void NewSaveGoesOnTopAndAnEqualOneMovesThere()
         {
             var viewModel = CreateLoggedIn(First, Second);

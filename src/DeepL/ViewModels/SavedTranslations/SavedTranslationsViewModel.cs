@@ -316,7 +316,7 @@ namespace DeepL.ViewModels.SavedTranslations
             {
                 IsLoading = true;
                 // The token only stops the task before it starts. A Load call already running is
-                // not interrupted, but then the check after it throws and the list is cleared.
+                // not interrupted, but then the check after it throws and its items are dropped.
                 await Task.Run(() => savedTranslationsHandling.Load(), cancelToken);
                 cancelToken.ThrowIfCancellationRequested();
                 // The list is not cleared first. Items already present are moved to the top by
@@ -328,12 +328,20 @@ namespace DeepL.ViewModels.SavedTranslations
             }
             catch (OperationCanceledException)
             {
-                // we don't need it, so we just drop it silently
-                SavedTranslations.Clear();
+                // we don't need it, so we just drop it silently; a newer load keeps the list it fills
+                if (loadingCancelToken == null || loadingCancelToken.Token == cancelToken)
+                {
+                    SavedTranslations.Clear();
+                    RaisePropertyChangeEvents();
+                }
             }
             finally
             {
-                IsLoading = false;
+                // IsLoading stays set while a newer load is still running.
+                if (loadingCancelToken == null || loadingCancelToken.Token == cancelToken)
+                {
+                    IsLoading = false;
+                }
             }
         }
 
