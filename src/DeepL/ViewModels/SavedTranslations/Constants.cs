@@ -1,9 +1,5 @@
 namespace DeepL.ViewModels.SavedTranslations
 {
-    /// <summary>
-    /// SavedTranslationsViewModel returns the same 30 from its own literal rather than reading this
-    /// constant.
-    /// </summary>
     public static class Constants
     {
         /// <summary>

@@ -93,7 +93,7 @@ namespace DeepL.ViewModels.SavedTranslations
             private set => SetAndRaisePropertyChanged(ref isLoggedIn, value);
         }
 
-        public int TryDeepLProDays => 30;
+        public int TryDeepLProDays => Constants.TryDeepLProDays;
         public double WindowWidth
         {
             get => windowWidth;
