@@ -329,7 +329,7 @@ namespace DeepL.ViewModels.SavedTranslations
             catch (OperationCanceledException)
             {
                 // we don't need it, so we just drop it silently; a newer load keeps the list it fills
-                if (loadingCancelToken == null || loadingCancelToken.Token == cancelToken)
+                if (IsLatestLoadOrLoggedOut(cancelToken))
                 {
                     SavedTranslations.Clear();
                     RaisePropertyChangeEvents();
@@ -338,12 +338,18 @@ namespace DeepL.ViewModels.SavedTranslations
             finally
             {
                 // IsLoading stays set while a newer load is still running.
-                if (loadingCancelToken == null || loadingCancelToken.Token == cancelToken)
+                if (IsLatestLoadOrLoggedOut(cancelToken))
                 {
                     IsLoading = false;
                 }
             }
         }
+
+        /// <summary>
+        /// True when the load with this token is still the latest one, or a logout has cancelled
+        /// every load.
+        /// </summary>
+        private bool IsLatestLoadOrLoggedOut(CancellationToken cancelToken) => loadingCancelToken == null || loadingCancelToken.Token == cancelToken;
 
         private void UnloadSavedTranslations()
         {
